@@ -162,7 +162,7 @@ public class MainMenu : MonoBehaviour
 		if(notxml == false)
 		{
 			XmlSerializer szer = new XmlSerializer(typeof(PlanetXML));			
-			string key = "SAVE_KEY";
+			string key = "CHANGEME";
 			DESCryptoServiceProvider des = new DESCryptoServiceProvider();
 			des.Key = Encoding.ASCII.GetBytes(key);
 			des.IV = Encoding.ASCII.GetBytes(key);
@@ -592,7 +592,7 @@ public class MainMenu : MonoBehaviour
 		//-----------------------------------
 		XmlSerializer szer = new XmlSerializer(typeof(PlanetXML));
 		
-		string key = "SAVE_KEY";
+		string key = "CHANGEME";
 		DESCryptoServiceProvider des = new DESCryptoServiceProvider();
 		des.Key = Encoding.ASCII.GetBytes(key);
 		des.IV = Encoding.ASCII.GetBytes(key);
