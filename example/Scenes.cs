@@ -168,6 +168,10 @@ public static class Scenes
         tutorial2.bcomplete.onClick.AddListener(tutorial2.CompleteTutorial);
         tutorial2.bcomplete.gameObject.SetActive(false);
         Btn("CreateRbb", tutorial2.CreateRbb);
+        Btn("CraftRbb", () =>
+        {
+            if (tutorial.id >= 0 && frame.id == 4) frame.Next(); // the tutorial frame waits for the craft panel's button
+        });
 
         Ship ship = Add<Ship>("Ship");
         ship.engines = Many<SpriteRenderer>("Engine", 4);
