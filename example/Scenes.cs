@@ -2,6 +2,7 @@
 // the links between them and the buttons' handlers. Engine.Fill gives every other field a fresh
 // object named after the field.
 using System.IO;
+using System.Linq;
 using System.Xml.Serialization;
 using HardCodeLab.TutorialMaster;
 using UnityEngine;
@@ -178,10 +179,7 @@ public static class Scenes
         ship.boxes = Many<SpriteRenderer>("Box", 4);
         ship.tanks = Many<SpriteRenderer>("Tank", 2);
         Engine.Fill(ship);
-        foreach (SpriteRenderer part in ship.engines) part.enabled = false;
-        foreach (SpriteRenderer part in ship.boxes) part.enabled = false;
-        foreach (SpriteRenderer part in ship.tanks) part.enabled = false;
-        ship.hyper.enabled = false;
+        Hide(ship.engines, ship.boxes, ship.tanks, new[] { ship.hyper });
         onplanet.ship = ship;
         Engine.Fill(onplanet);
         Btn("Build", () => player.StartAction("Ship"));
@@ -265,6 +263,13 @@ public static class Scenes
         ship.boxes = Many<SpriteRenderer>("Box", 4);
         ship.tanks = Many<SpriteRenderer>("Tank", 2);
         Engine.Fill(script);
+        Hide(ship.engines, ship.boxes, ship.tanks, new[] { (SpriteRenderer)ship.hyper });
         ship.ship.position = new Vector3(0, height, 0);
+    }
+
+    /// <summary>The ship's parts start hidden in the scene files; the scripts show those the ship has.</summary>
+    static void Hide(params SpriteRenderer[][] parts)
+    {
+        foreach (SpriteRenderer part in parts.SelectMany(p => p)) part.enabled = false;
     }
 }
