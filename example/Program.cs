@@ -24,8 +24,9 @@ public static class Program
         string line;
         while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
         {
-            if (line.Trim().Length == 0 || line.StartsWith("#")) continue;
-            try { Console.WriteLine(Run(line.Trim())); }
+            line = line.Split('#')[0].Trim(); // a "#" starts a comment
+            if (line.Length == 0) continue;
+            try { Console.WriteLine(Run(line)); }
             catch (Exception e) { Console.WriteLine("error: " + (e.InnerException ?? e).Message); }
         }
     }
