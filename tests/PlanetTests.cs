@@ -150,15 +150,19 @@ public class PlanetTests : Play
         Run("click Next");
         Seconds(3.5f);
         Assert.Equal("inway", onplanet.planetxml.rstate[0]);
-        for (int hour = 0; hour < 40 && onplanet.planetxml.rstate[0] != "ready"; hour++)
+        PlanetXML p = onplanet.planetxml;
+        float[] hold = new float[3];
+        for (int hour = 0; hour < 40 && p.rstate[0] != "ready"; hour++)
         {
+            if (p.rstate[0] != "charge") hold = new[] { p.addmetal[0], p.addorganic[0], p.addfuel[0] };
             Run("click Next");
             Seconds(3.5f);
         }
-        Assert.Equal("ready", onplanet.planetxml.rstate[0]);
-        Assert.Equal(12, onplanet.planetxml.rcharge[0]);
-        Assert.Equal(0f, onplanet.planetxml.addmetal[0] + onplanet.planetxml.addorganic[0] + onplanet.planetxml.addfuel[0]);
-        Assert.True(onplanet.metal + onplanet.organic + onplanet.fuel > 1240f);
+        Assert.Equal("ready", p.rstate[0]);
+        Assert.Equal(12, p.rcharge[0]);
+        Assert.Equal(0f, p.addmetal[0] + p.addorganic[0] + p.addfuel[0]);
+        Assert.True(hold[0] + hold[1] + hold[2] > 0);
+        Assert.Equal(new[] { 1000 + hold[0], 40 + hold[1], 200 + hold[2] }, new[] { onplanet.metal, onplanet.organic, onplanet.fuel });
     }
 
     [Fact]
