@@ -105,7 +105,7 @@ public class PlanetTests : Play
     }
 
     [Fact]
-    public void TakeOffAndLandingShowTheShipAndGoOn()
+    public void TakeOffShowsTheShipAndGoesOnToLanding()
     {
         Planet(Ship);
         Load(5);
@@ -114,6 +114,12 @@ public class PlanetTests : Play
         Assert.True(Get<SpriteRenderer>("hyper").enabled);
         Seconds(15);
         Assert.Equal(6, PlayerPrefs.GetInt("Scene"));
+    }
+
+    [Fact]
+    public void LandingShowsTheShipAndGoesOnToThePlanet()
+    {
+        Planet(Ship);
         Load(6);
         Assert.True(Get<SpriteRenderer>("Box1").enabled);
         Assert.StartsWith("ground", Get<SpriteRenderer>("ground").sprite.name);
