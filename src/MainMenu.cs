@@ -193,43 +193,61 @@ public class MainMenu : MonoBehaviour
 			if(planetxml.ach1complete == true && planetxml.ach1sent == false)
 			{
 				Social.ReportProgress("ACHIEVEMENT_1_ID", 100.0f, (bool success) => {
-					if(success == true)
+					if(success == true && this != null)
+					{
 						planetxml.ach1sent = true;
+						SaveXML();
+					}
 				});
 			}
 			if(planetxml.ach2complete == true && planetxml.ach2sent == false)
 			{
 				Social.ReportProgress("ACHIEVEMENT_2_ID", 100.0f, (bool success) => {
-					if(success == true)
+					if(success == true && this != null)
+					{
 						planetxml.ach2sent = true;
+						SaveXML();
+					}
 				});
 			}
 			if(planetxml.ach3complete == true && planetxml.ach3sent == false)
 			{
 				Social.ReportProgress("ACHIEVEMENT_3_ID", 100.0f, (bool success) => {
-					if(success == true)
+					if(success == true && this != null)
+					{
 						planetxml.ach3sent = true;
+						SaveXML();
+					}
 				});
 			}
 			if(planetxml.ach4complete == true && planetxml.ach4sent == false)
 			{
 				Social.ReportProgress("ACHIEVEMENT_4_ID", 100.0f, (bool success) => {
-					if(success == true)
+					if(success == true && this != null)
+					{
 						planetxml.ach4sent = true;
+						SaveXML();
+					}
 				});
 			}
 			if(planetxml.ach5complete == true && planetxml.ach5sent == false)
 			{
 				Social.ReportProgress("ACHIEVEMENT_5_ID", 100.0f, (bool success) => {
-					if(success == true)
+					if(success == true && this != null)
+					{
 						planetxml.ach5sent = true;
+						SaveXML();
+					}
 				});
 			}
 			if(planetxml.newrecord == true)
 			{
 				Social.ReportScore(planetxml.highscore, "LEADERBOARD_ID", (bool success) => {
-					if(success == true)
+					if(success == true && this != null)
+					{
 						planetxml.newrecord = false;
+						SaveXML();
+					}
 				});
 			}
 			SaveXML();
