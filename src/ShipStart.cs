@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Xml.Serialization;
-using System.Collections.Generic;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
@@ -43,7 +42,7 @@ public class ShipStart : MonoBehaviour
     void Start()
     {
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
-        XmlSerializer spacexml2 = new XmlSerializer(typeof(SpaceXML));
+        XmlSerializer spaceserializer = new XmlSerializer(typeof(SpaceXML));
         string key1 = "CHANGEME";
         DESCryptoServiceProvider des1 = new DESCryptoServiceProvider();
         des1.Key = Encoding.ASCII.GetBytes(key1);
@@ -53,12 +52,12 @@ public class ShipStart : MonoBehaviour
         {
             using (var stream = new FileStream(Application.dataPath + "/Space.rs", FileMode.Open, FileAccess.Read))
             using (var cs = new CryptoStream(stream, desdecrypt1, CryptoStreamMode.Read))
-                spacexml = spacexml2.Deserialize(cs) as SpaceXML;
+                spacexml = spaceserializer.Deserialize(cs) as SpaceXML;
         }
         else
             using (var stream = new FileStream(Application.persistentDataPath + "/Space.rs", FileMode.Open, FileAccess.Read))
             using (var cs = new CryptoStream(stream, desdecrypt1, CryptoStreamMode.Read))
-                spacexml = spacexml2.Deserialize(cs) as SpaceXML;
+                spacexml = spaceserializer.Deserialize(cs) as SpaceXML;
         groundid = spacexml.ground[spacexml.lastplanet] + 1;
         ground.sprite = Resources.Load<Sprite>("OnPlanet/ground" + groundid);
         ground.color = new Color(spacexml.pcolorsR[spacexml.lastplanet], spacexml.pcolorsG[spacexml.lastplanet], spacexml.pcolorsB[spacexml.lastplanet], 1);
@@ -70,7 +69,7 @@ public class ShipStart : MonoBehaviour
         clouds2.sprite = Resources.Load<Sprite>("OnPlanet/clouds" + cloudsid);
         skyid = spacexml.sky[spacexml.lastplanet] + 1;
         sky.sprite = Resources.Load<Sprite>("OnPlanet/sky" + skyid);
-        XmlSerializer planetxml2 = new XmlSerializer(typeof(PlanetXML));
+        XmlSerializer planetserializer = new XmlSerializer(typeof(PlanetXML));
         string key = "CHANGEME";
         DESCryptoServiceProvider des = new DESCryptoServiceProvider();
         des.Key = Encoding.ASCII.GetBytes(key);
@@ -80,12 +79,12 @@ public class ShipStart : MonoBehaviour
         {
             using (var stream = new FileStream(Application.dataPath + "/Planet.rs", FileMode.Open, FileAccess.Read))
             using (var cs = new CryptoStream(stream, desdecrypt, CryptoStreamMode.Read))
-                planetxml = planetxml2.Deserialize(cs) as PlanetXML;
+                planetxml = planetserializer.Deserialize(cs) as PlanetXML;
         }
         else
             using (var stream = new FileStream(Application.persistentDataPath + "/Planet.rs", FileMode.Open, FileAccess.Read))
             using (var cs = new CryptoStream(stream, desdecrypt, CryptoStreamMode.Read))
-                planetxml = planetxml2.Deserialize(cs) as PlanetXML;
+                planetxml = planetserializer.Deserialize(cs) as PlanetXML;
 
         if (planetxml.shiphyper > 0)
             hyper.enabled = true;
