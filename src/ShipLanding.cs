@@ -75,23 +75,23 @@ public class ShipLanding : MonoBehaviour
         engine3.rotation = Quaternion.Euler(engine3.rotation.eulerAngles.z, engine3.rotation.eulerAngles.y, Random.Range(80, 100));
         engine4.rotation = Quaternion.Euler(engine4.rotation.eulerAngles.z, engine4.rotation.eulerAngles.y, Random.Range(80, 100));
 
-        XmlSerializer desizer = new XmlSerializer(typeof(PlanetXML));
+        XmlSerializer planetdeserializer = new XmlSerializer(typeof(PlanetXML));
         string key = "CHANGEME";
         DESCryptoServiceProvider des = new DESCryptoServiceProvider();
         des.Key = Encoding.ASCII.GetBytes(key);
         des.IV = Encoding.ASCII.GetBytes(key);
-        ICryptoTransform cript = des.CreateDecryptor();
+        ICryptoTransform desdecrypt = des.CreateDecryptor();
         if (Application.platform != RuntimePlatform.Android)
         {
             using (FileStream fsread = new FileStream(Application.dataPath + "/Planet.rs", FileMode.Open, FileAccess.Read))
-            using (CryptoStream cstream = new CryptoStream(fsread, cript, CryptoStreamMode.Read))
-                planetxml = desizer.Deserialize(cstream) as PlanetXML;
+            using (CryptoStream cstream = new CryptoStream(fsread, desdecrypt, CryptoStreamMode.Read))
+                planetxml = planetdeserializer.Deserialize(cstream) as PlanetXML;
         }
         else
         {
             using (FileStream fsread = new FileStream(Application.persistentDataPath + "/Planet.rs", FileMode.Open, FileAccess.Read))
-            using (CryptoStream cstream = new CryptoStream(fsread, cript, CryptoStreamMode.Read))
-                planetxml = desizer.Deserialize(cstream) as PlanetXML;
+            using (CryptoStream cstream = new CryptoStream(fsread, desdecrypt, CryptoStreamMode.Read))
+                planetxml = planetdeserializer.Deserialize(cstream) as PlanetXML;
         }
         if (planetxml.shiphyper > 0) { hyper.enabled = true; }
         for (i = 0; i < planetxml.shipengine; i++)
@@ -131,7 +131,8 @@ public class ShipLanding : MonoBehaviour
         e3fire.Stop();
         e4fire.Stop();
         alanding.Play();
-        for (float currentAngle = 0f; ;)
+        float currentAngle = 0f;
+        while (true)
         {
             float step = 45f * Time.deltaTime;
             if (currentAngle + step > 90f)
