@@ -615,13 +615,13 @@ public class MainMenu : MonoBehaviour
 		des.Key = Encoding.ASCII.GetBytes(key);
 		des.IV = Encoding.ASCII.GetBytes(key);
 		
-		ICryptoTransform desdecrypt = des.CreateEncryptor();
+		ICryptoTransform desencrypt = des.CreateEncryptor();
 		
 		if(Application.platform != RuntimePlatform.IPhonePlayer)
 		{
 			using(FileStream fs = new FileStream(Application.dataPath + "/Planet.rs" , FileMode.Create, FileAccess.Write))
 			{
-				using(CryptoStream cstream = new CryptoStream(fs, desdecrypt, CryptoStreamMode.Write))
+				using(CryptoStream cstream = new CryptoStream(fs, desencrypt, CryptoStreamMode.Write))
 				{
 					szer.Serialize(cstream, planetxml);
 				}
@@ -631,7 +631,7 @@ public class MainMenu : MonoBehaviour
 		{
 			using(FileStream fs = new FileStream(Application.persistentDataPath + "/Planet.rs" , FileMode.Create, FileAccess.Write))
 			{
-				using(CryptoStream cstream = new CryptoStream(fs, desdecrypt, CryptoStreamMode.Write))
+				using(CryptoStream cstream = new CryptoStream(fs, desencrypt, CryptoStreamMode.Write))
 				{
 					szer.Serialize(cstream, planetxml);
 				}
