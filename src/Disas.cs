@@ -63,7 +63,7 @@ public class Disas : MonoBehaviour {
 		//компенсация / обнуление для всех построек + разрушение выбранной
 		switch (buildname) {
 		case "Roboblock":		//блок роботов
-			onplanet.metal += (float)(onplanet.planetxml.dlvl[buildid] + onplanet.planetxml.rlvl[buildid]) * 50+100;
+			onplanet.metal += (onplanet.planetxml.dlvl[buildid] + onplanet.planetxml.rlvl[buildid]) * 50+100;
 			onplanet.planetxml.rbbcomplete [buildid] = false;
 			onplanet.planetxml.robots -= 1;
 			onplanet.planetxml.drones -= 1;
@@ -77,15 +77,15 @@ public class Disas : MonoBehaviour {
 			Destroy (gameObject);
 			break;
 		case "Solar":				//солнечная панель
-			onplanet.metal += (float)(onplanet.planetxml.solarlvl[buildid])*25+50;
+			onplanet.metal += onplanet.planetxml.solarlvl[buildid]*25+50;
 			onplanet.planetxml.solarcomplete [buildid] = false;
 			onplanet.planetxml.solarlvl [buildid] = 0;
 			onplanet.planetxml.solars -= 1;
 			Destroy (gameObject);
 			break;
 		case "Ponica":			//блок гидропоники
-			onplanet.metal += (float)(onplanet.planetxml.ponicalvl[buildid])*25+50;
-			onplanet.organic += (float)25;
+			onplanet.metal += onplanet.planetxml.ponicalvl[buildid]*25+50;
+			onplanet.organic += 25;
 			onplanet.planetxml.ponicacomplete [buildid] = false;
 			onplanet.planetxml.ponicalvl [buildid] = 0;
 			onplanet.planetxml.ponicalife [buildid] = 0;
@@ -93,14 +93,14 @@ public class Disas : MonoBehaviour {
 			Destroy (gameObject);
 			break;
 		case "O2station":			//кислородная станция
-			onplanet.metal += (float)(onplanet.planetxml.o2stlvl)*25+100;
+			onplanet.metal += onplanet.planetxml.o2stlvl*25+100;
 			onplanet.planetxml.o2stcomplete = false;
 			onplanet.planetxml.o2stlvl = 0;
 			onplanet.planetxml.o2st -= 1;
 			Destroy (gameObject);
 			break;
 		case "Synthstation":		//станция синтеза
-			onplanet.metal += (float)(onplanet.planetxml.sstationlvl)*75+150;
+			onplanet.metal += onplanet.planetxml.sstationlvl*75+150;
 			onplanet.planetxml.sstationcomplete = false;
 			onplanet.planetxml.sstationlvl = 0;
 			onplanet.planetxml.sstation -= 1;
