@@ -39,7 +39,7 @@ public class MainPlanets : MonoBehaviour {
 		Planet1.sprite = planets[Random.Range(0, planets.Length)];
 		// Float Random.Range includes both ends, so each channel lies in 0.501 to 0.999. A tint
 		// never darkens a channel by more than about half, and alpha stays 1.
-		Planet1.GetComponent<SpriteRenderer> ().color = new Color (Random.Range(0.501f, 0.999f), Random.Range(0.501f, 0.999f), Random.Range(0.501f, 0.999f), 1.0f);
+		Planet1.color = new Color (Random.Range(0.501f, 0.999f), Random.Range(0.501f, 0.999f), Random.Range(0.501f, 0.999f), 1.0f);
 		Planet1.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
 		Shadow1.sprite = shadows[Random.Range(0, shadows.Length)];
 		// Matches the shadow's height to the planet sprite's height. For example, a 2-unit planet
@@ -48,13 +48,13 @@ public class MainPlanets : MonoBehaviour {
 		Shadow1.transform.localScale = new Vector3((Planet1.sprite.bounds.size.y) / (Shadow1.sprite.bounds.size.y), (Planet1.sprite.bounds.size.y) / (Shadow1.sprite.bounds.size.y), 1);
 
 		Planet2.sprite = planets[Random.Range(0, planets.Length)];
-		Planet2.GetComponent<SpriteRenderer> ().color = new Color (Random.Range(0.501f, 0.999f), Random.Range(0.501f, 0.999f), Random.Range(0.501f, 0.999f), 1.0f);
+		Planet2.color = new Color (Random.Range(0.501f, 0.999f), Random.Range(0.501f, 0.999f), Random.Range(0.501f, 0.999f), 1.0f);
 		Planet2.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
 		Shadow2.sprite = shadows[Random.Range(0, shadows.Length)];
 		Shadow2.transform.localScale = new Vector3((Planet2.sprite.bounds.size.y) / (Shadow2.sprite.bounds.size.y), (Planet2.sprite.bounds.size.y) / (Shadow2.sprite.bounds.size.y), 1);
 
 		Planet3.sprite = planets[Random.Range(0, planets.Length)];
-		Planet3.GetComponent<SpriteRenderer> ().color = new Color (Random.Range(0.501f, 0.999f), Random.Range(0.501f, 0.999f), Random.Range(0.501f, 0.999f), 1.0f);
+		Planet3.color = new Color (Random.Range(0.501f, 0.999f), Random.Range(0.501f, 0.999f), Random.Range(0.501f, 0.999f), 1.0f);
 		Planet3.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
 		Shadow3.sprite = shadows[Random.Range(0, shadows.Length)];
 		Shadow3.transform.localScale = new Vector3((Planet3.sprite.bounds.size.y) / (Shadow3.sprite.bounds.size.y), (Planet3.sprite.bounds.size.y) / (Shadow3.sprite.bounds.size.y), 1);
